@@ -39,7 +39,7 @@ namespace SKUTool
 		public static string InvalidCeConfigMessage { get { return myResources.GetString ("InvalidCeConfigMessage") ; } }
 		/// <summary>
 		/// Display name for the required tier; a tier other than Core, Pro or ProPlus, such as
-		/// Notspecified, gives an empty string.
+		/// Unknown, gives an empty string.
 		/// </summary>
 		public static string LongResult0 (Sku_t Sku)
 		{
@@ -52,13 +52,13 @@ namespace SKUTool
             return "";
 		}
 		/// <summary>
-		/// Always returns two entries. For Core or Notspecified both stay null, so callers must
+		/// Always returns two entries. For Core or Unknown both stay null, so callers must
 		/// allow null elements; every other tier gets the same two texts.
 		/// </summary>
 		public static string[] LongResult1 (Sku_t Sku)
 		{
 			string[] Ary = new string[2] ;
-			if (Sku.Id == Sku_t.Id_t.Core || Sku.Id == Sku_t.Id_t.Notspecified)
+			if (Sku.Id == Sku_t.Id_t.Core || Sku.Id == Sku_t.Id_t.Unknown)
 				return Ary ;
 			Ary[0] = myResources.GetString ("Array0") ;
 			Ary[1] = myResources.GetString ("Array1") ;

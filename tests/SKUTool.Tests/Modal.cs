@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+// Windows Forms keeps one message queue a thread: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SKUTool.Tests
+{
+	static class Modal
+	{
+		/// <summary>
+		/// Runs act while a timer on this thread closes the first modal window that it opens, and
+		/// returns that window's caption (null if none opened).
+		/// </summary>
+		public static string CloseNext(Action act)
+		{
+			string caption = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form.Modal)
+					{
+						timer.Stop();
+						caption = form.Text;
+						form.Close();
+						return;
+					}
+			};
+			timer.Start();
+			try
+			{
+				act();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			return caption;
+		}
+	}
+}
