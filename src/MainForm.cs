@@ -51,6 +51,7 @@ namespace SKUTool
 		private System.Windows.Forms.Label lblComment;
 
 		private string m_StatusBarSave;
+		private bool m_MenuOpen;
 
 		public MainForm()
 		{
@@ -126,6 +127,7 @@ namespace SKUTool
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.MainMenu,
 																					  this.menuMainHelp});
+			this.mainMenu1.Collapse += new System.EventHandler(this.mainMenu1_Collapse);
 			// 
 			// MainMenu
 			// 
@@ -486,6 +488,7 @@ namespace SKUTool
 
 		private void MainMenu_Select(object sender, System.EventArgs e)
 		{
+			MenuOpening();
 			StatusBar.Text = StringConstants_t.sbFileMenu;
 		}
 
@@ -635,6 +638,7 @@ namespace SKUTool
 
 		private void menuMainHelp_Select(object sender, System.EventArgs e)
 		{
+			MenuOpening();
 			StatusBar.Text = StringConstants_t.sbHelpMenu;
 		}
 
@@ -708,6 +712,25 @@ namespace SKUTool
 			// Restores the text saved in OnMenuStart once the menu closes, so the hints do not
 			// linger.
 			this.StatusBar.Text = m_StatusBarSave;
+		}
+
+		/// <summary>
+		/// Mono raises no MenuStart, and MenuComplete only when an item is clicked: the first Select
+		/// of a top-level menu and the main menu's Collapse stand in for them.
+		/// </summary>
+		private void MenuOpening()
+		{
+			if (!m_MenuOpen)
+			{
+				m_MenuOpen = true;
+				OnMenuStart(EventArgs.Empty);
+			}
+		}
+
+		private void mainMenu1_Collapse(object sender, System.EventArgs e)
+		{
+			m_MenuOpen = false;
+			OnMenuComplete(EventArgs.Empty);
 		}
 	}
 }

@@ -115,10 +115,10 @@ namespace SKUTool.Tests
 			bool found = true;
 
 			Assert.Equal("File Not Found", Modal.CloseNext(() =>
-				found = recognizer.FindFeatures(Path.Combine(m_Folder, "ceconfig.h"), null)));
+				found = recognizer.FindFeatures(Path.Combine(m_Folder, "ceconfig.h"), null)).Text);
 			Assert.False(found);
 			Assert.Equal("Folder Not Found", Modal.CloseNext(() =>
-				found = recognizer.FindFeatures(Path.Combine(m_Folder, "gone", "ceconfig.h"), null)));
+				found = recognizer.FindFeatures(Path.Combine(m_Folder, "gone", "ceconfig.h"), null)).Text);
 			Assert.False(found);
 		}
 
@@ -130,7 +130,7 @@ namespace SKUTool.Tests
 			FeatureRecognizer_t recognizer = new FeatureRecognizer_t();
 			bool found = true;
 
-			Assert.Equal("Invalid Configuration", Modal.CloseNext(() => found = recognizer.FindFeatures(config, null)));
+			Assert.Equal("Invalid Configuration", Modal.CloseNext(() => found = recognizer.FindFeatures(config, null)).Text);
 			Assert.False(found);
 			Assert.Equal(0, recognizer.FeatureList.Count);
 		}

@@ -11,11 +11,11 @@ namespace SKUTool.Tests
 	{
 		/// <summary>
 		/// Runs act while a timer on this thread closes the first modal window that it opens, and
-		/// returns that window's caption (null if none opened).
+		/// returns that window (null if none opened).
 		/// </summary>
-		public static string CloseNext(Action act)
+		public static Form CloseNext(Action act)
 		{
-			string caption = null;
+			Form closed = null;
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += (s, e) =>
 			{
@@ -23,7 +23,7 @@ namespace SKUTool.Tests
 					if (form.Modal)
 					{
 						timer.Stop();
-						caption = form.Text;
+						closed = form;
 						form.Close();
 						return;
 					}
@@ -37,7 +37,7 @@ namespace SKUTool.Tests
 			{
 				timer.Dispose();
 			}
-			return caption;
+			return closed;
 		}
 	}
 }

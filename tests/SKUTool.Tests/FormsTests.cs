@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace SKUTool.Tests
+{
+	public class FormsTests
+	{
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		[Fact]
+		public void AgreementStoresAcceptAndDecline()
+		{
+			const string keyPath = @"software\Microsoft\Platform Builder\5.00\LicenseTool";
+			RegistryKey saved = Registry.CurrentUser.OpenSubKey(keyPath);
+			object before = saved == null ? null : saved.GetValue("EulaAccepted");
+			try
+			{
+				using (EulaDialog dialog = new EulaDialog())
+				{
+					dialog.Show();
+					Assert.StartsWith("END-USER LICENSE AGREEMENT", dialog.Controls["EulaDisplay"].Text);
+
+					((Button)dialog.Controls["btnAccept"]).PerformClick();
+					Assert.True(CommonRegistry.EualAccepted);
+					Assert.Equal(DialogResult.OK, dialog.DialogResult);
+
+					((Button)dialog.Controls["btnDecline"]).PerformClick();
+					Assert.False(CommonRegistry.EualAccepted);
+					Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
+				}
+			}
+			finally
+			{
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+				{
+					if (before == null)
+						key.DeleteValue("EulaAccepted", false);
+					else
+						key.SetValue("EulaAccepted", before);
+				}
+			}
+		}
+
+		[Fact]
+		public void AssessMenuFillsResultsAndEnablesSave()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "skutool-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string config = Path.Combine(folder, "ceconfig.h");
+			File.WriteAllText(config, "#define VIEWERS_MODULES_DOCVIEWER 1\n#define VOIP_MODULES_MSMSGS 1\n");
+			try
+			{
+				using (MainForm form = new MainForm())
+				{
+					form.Show();
+					Assert.False(Field<MenuItem>(form, "menuAssess").Enabled);
+					Field<TextBox>(form, "PlatformFile").Text = config;
+					Assert.False(Field<MenuItem>(form, "menuSave").Enabled);
+
+					Field<MenuItem>(form, "menuAssess").PerformClick();
+
+					ListView results = Field<ListView>(form, "ResultView");
+					Assert.Equal(2, results.Items.Count);
+					Assert.Equal("Pro", results.Items[0].Text);
+					Assert.Equal("Windows Messenger", results.Items[0].SubItems[1].Text);
+					Assert.Equal("ProPlus license", Field<Label>(form, "lblComment").Text);
+					Assert.Equal("Assessment complete.", Field<StatusBar>(form, "StatusBar").Text);
+					Assert.True(Field<MenuItem>(form, "menuSave").Enabled);
+					Assert.True(Field<ToolBarButton>(form, "tbPrint").Enabled);
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void HelpAndAboutOpenWithTheirTexts()
+		{
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+
+				Form help = Modal.CloseNext(() => Field<MenuItem>(form, "menuHelp").PerformClick());
+				Assert.Equal("Help", help.Text);
+				Assert.StartsWith("Using the program", help.Controls["txtHelp"].Text);
+
+				Form about = Modal.CloseNext(() => Field<MenuItem>(form, "menuAbout").PerformClick());
+				Assert.Equal("About", about.Text);
+				Assert.Equal("Version 1.0", about.Controls["lblVersion"].Text);
+			}
+		}
+	}
+}
