@@ -733,6 +733,12 @@ namespace SKUTool
 			
 			Common.g_PrintDocument.PrintPage += OnPrintPageDelegate;
 
+			// Mono's preview keeps its own controller on the shared document afterwards, so that
+			// later prints go nowhere, and skips the preview when the print dialog has left one
+			// there: it previews on a plain controller, and the one before is put back.
+			PrintController PrintController = Common.g_PrintDocument.PrintController;
+			Common.g_PrintDocument.PrintController = new StandardPrintController();
+
 			PrintPreviewDialog PrintPreviewDialog = new PrintPreviewDialog();
 			PrintPreviewDialog.Document = Common.g_PrintDocument;
 			
@@ -750,6 +756,7 @@ namespace SKUTool
 			finally
 			{
 				Common.g_PrintDocument.PrintPage -= OnPrintPageDelegate;
+				Common.g_PrintDocument.PrintController = PrintController;
 			}
 		}
 		

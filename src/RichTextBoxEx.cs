@@ -25,8 +25,8 @@ namespace SKUTool
 			if (m_StringFormat == null)
 			{
 				// Only whole lines are laid out, so a line cut by the bottom margin opens the next
-				// page.
-				m_StringFormat = new StringFormat(StringFormatFlags.LineLimit);
+				// page; those lines need no clipping, which Mono's printer graphics get wrong.
+				m_StringFormat = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip);
 			}
 
 			string Range = Text.Substring(charFrom, charTo - charFrom);
@@ -35,6 +35,11 @@ namespace SKUTool
 			int LinesFilled;
 
 			e.Graphics.MeasureString(Range, Font, Bounds.Size, m_StringFormat, out CharsFitted, out LinesFilled);
+			// The count leaves out what draws nothing at the end of the text, such as the last line
+			// break or a NUL after the RTF, which would otherwise be left over for a page of its
+			// own, again and again.
+			if (Range.Substring(CharsFitted).Replace('\0', ' ').Trim().Length == 0)
+				CharsFitted = Range.Length;
 			if (!measureOnly)
 				e.Graphics.DrawString(Range.Substring(0, CharsFitted), Font, Brushes.Black, Bounds, m_StringFormat);
 

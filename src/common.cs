@@ -22,6 +22,23 @@ namespace SKUTool
 		{
 			g_PrintDialog.Document = g_PrintDocument;
 			g_PageSetupDialog.Document = g_PrintDocument;
+			if (System.Type.GetType("Mono.Runtime") != null)
+				g_PrintDocument.PrintPage += new PrintPageEventHandler(MonoPrintPage);
+		}
+
+		/// <summary>
+		/// Mono's printer graphics place and size text in points, not in the hundredths of an inch
+		/// that the page and margin bounds use; this handler runs first on each page and scales the
+		/// text back onto the paper. A preview draws on a bitmap, where text needs no scaling.
+		/// </summary>
+		static void MonoPrintPage(object sender, PrintPageEventArgs e)
+		{
+			if (!((PrintDocument)sender).PrintController.IsPreview)
+			{
+				// The same graphics serves every page, so the last page's scale is undone first.
+				e.Graphics.ResetTransform();
+				e.Graphics.ScaleTransform(0.72f, 0.72f);
+			}
 		}
 	}
 
