@@ -17,33 +17,33 @@ namespace SKUTool.Tests
 		[Fact]
 		public void AgreementStoresAcceptAndDecline()
 		{
-			const string keyPath = @"software\Microsoft\Platform Builder\5.00\LicenseTool";
-			RegistryKey saved = Registry.CurrentUser.OpenSubKey(keyPath);
-			object before = saved == null ? null : saved.GetValue("EulaAccepted");
-			try
+			bool acceptedBefore = CommonRegistry.EualAccepted;
+			using (EulaDialog dialog = new EulaDialog())
 			{
-				using (EulaDialog dialog = new EulaDialog())
+				dialog.Show();
+				Button accept = (Button)dialog.Controls["btnAccept"];
+				Button decline = (Button)dialog.Controls["btnDecline"];
+				try
 				{
-					dialog.Show();
 					Assert.StartsWith("END-USER LICENSE AGREEMENT", dialog.Controls["EulaDisplay"].Text);
 
-					((Button)dialog.Controls["btnAccept"]).PerformClick();
+					accept.PerformClick();
 					Assert.True(CommonRegistry.EualAccepted);
 					Assert.Equal(DialogResult.OK, dialog.DialogResult);
 
-					((Button)dialog.Controls["btnDecline"]).PerformClick();
+					decline.PerformClick();
 					Assert.False(CommonRegistry.EualAccepted);
 					Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
 				}
-			}
-			finally
-			{
-				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+				finally
 				{
-					if (before == null)
-						key.DeleteValue("EulaAccepted", false);
+					// An acceptance given before the test comes back through the agreement's own
+					// button; otherwise the test leaves no answer behind.
+					if (acceptedBefore)
+						accept.PerformClick();
 					else
-						key.SetValue("EulaAccepted", before);
+						using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"software\Microsoft\Platform Builder\5.00\LicenseTool"))
+							key.DeleteValue("EulaAccepted", false);
 				}
 			}
 		}
