@@ -83,6 +83,30 @@ namespace SKUTool.Tests
 		}
 
 		[Fact]
+		public void MenuHintsGiveBackTheStatusTextWhenTheMenuCloses()
+		{
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				StatusBar status = Field<StatusBar>(form, "StatusBar");
+				MainMenu menu = Field<MainMenu>(form, "mainMenu1");
+				MethodInfo collapse = typeof(MainMenu).GetMethod("OnCollapse", BindingFlags.NonPublic | BindingFlags.Instance);
+
+				Field<MenuItem>(form, "MainMenu").PerformSelect();
+				Field<MenuItem>(form, "menuOpen").PerformSelect();
+				Assert.Equal("Choose the ceconfig.h file of a platform build", status.Text);
+				collapse.Invoke(menu, new object[] { EventArgs.Empty });
+				Assert.Equal("Ready", status.Text);
+
+				status.Text = "Assessment complete.";
+				Field<MenuItem>(form, "menuMainHelp").PerformSelect();
+				Assert.Equal("Help and program information", status.Text);
+				collapse.Invoke(menu, new object[] { EventArgs.Empty });
+				Assert.Equal("Assessment complete.", status.Text);
+			}
+		}
+
+		[Fact]
 		public void HelpAndAboutOpenWithTheirTexts()
 		{
 			using (MainForm form = new MainForm())
