@@ -608,8 +608,8 @@ namespace SKUTool
 
 		/// <summary>
 		/// Writes the report sections in the same order as the printout: heading, project, licence,
-		/// summary, details. Only an access error is reported to the user. Any other failure to
-		/// open the file returns without a message.
+		/// summary, details. A failure to open the file is reported to the user, and nothing is
+		/// written.
 		/// </summary>
 		public void WriteResults(string ResultFilePath)
 		{
@@ -628,8 +628,9 @@ namespace SKUTool
 				MessageBox.Show(e.Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			catch
+			catch(Exception e)
 			{
+				MessageBox.Show(e.Message, StringConstants_t.AccessErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 			
@@ -693,6 +694,12 @@ namespace SKUTool
 			}
 		}
 		
+		void OnBeginPrint(Object obj, PrintEventArgs PrintEventArgs)
+		{
+			// Each print job starts again with the header on its first page.
+			m_NextFeatureToPrint = 0;
+		}
+		
 		public void Print()
 		{
 			// Print all of the summary information and the license
@@ -709,15 +716,16 @@ namespace SKUTool
 			try
 			{
 				// A Win32Exception from printing is swallowed, for example when no printer is
-				// available. The handler is still removed below. Other exceptions skip the
-				// removal.
+				// available. The handler is removed below whatever the outcome.
 				Common.g_PrintDocument.Print();
 			}
 			catch(System.ComponentModel.Win32Exception)
 			{
 			}
-			
-			Common.g_PrintDocument.PrintPage -= OnPrintPageDelegate;
+			finally
+			{
+				Common.g_PrintDocument.PrintPage -= OnPrintPageDelegate;
+			}
 		}
 		
 		public void PrintPreview()
@@ -727,11 +735,14 @@ namespace SKUTool
 			
 			m_NextFeatureToPrint = 0;
 			
-			// Resets the page index and attaches the handler just for this preview. The finally
-			// block always detaches it, even if the dialog throws.
+			// Resets the page index and attaches the handlers just for this preview. The finally
+			// block always detaches them, even if the dialog throws. The dialog's own Print button
+			// starts a second job, which begins again at the first page.
 			PrintPageEventHandler OnPrintPageDelegate = new PrintPageEventHandler(OnPrintPage);
+			PrintEventHandler OnBeginPrintDelegate = new PrintEventHandler(OnBeginPrint);
 			
 			Common.g_PrintDocument.PrintPage += OnPrintPageDelegate;
+			Common.g_PrintDocument.BeginPrint += OnBeginPrintDelegate;
 
 			// Mono's preview keeps its own controller on the shared document afterwards, so that
 			// later prints go nowhere, and skips the preview when the print dialog has left one
@@ -756,7 +767,9 @@ namespace SKUTool
 			finally
 			{
 				Common.g_PrintDocument.PrintPage -= OnPrintPageDelegate;
+				Common.g_PrintDocument.BeginPrint -= OnBeginPrintDelegate;
 				Common.g_PrintDocument.PrintController = PrintController;
+				PrintPreviewDialog.Dispose();
 			}
 		}
 		

@@ -11,9 +11,9 @@ namespace SKUTool.Tests
 	{
 		/// <summary>
 		/// Runs act while a timer on this thread closes the first modal window that it opens, and
-		/// returns that window (null if none opened).
+		/// returns that window (null if none opened). use, if given, runs on the window first.
 		/// </summary>
-		public static Form CloseNext(Action act)
+		public static Form CloseNext(Action act, Action<Form> use = null)
 		{
 			Form closed = null;
 			Timer timer = new Timer { Interval = 50 };
@@ -24,6 +24,8 @@ namespace SKUTool.Tests
 					{
 						timer.Stop();
 						closed = form;
+						if (use != null)
+							use(form);
 						form.Close();
 						return;
 					}

@@ -95,5 +95,34 @@ namespace SKUTool.Tests
 
 			Assert.Same(m_Preview, Common.g_PrintDocument.PrintController);
 		}
+
+		[Fact]
+		public void PrintFromThePreviewStartsAgainWithTheHeading()
+		{
+			string config = Path.GetTempFileName();
+			File.WriteAllText(config, "#define VIEWERS_MODULES_PDFVIEWER 1\n#define CE_MODULES_STANSDK 1\n");
+			FeatureRecognizer_t recognizer = new FeatureRecognizer_t();
+			recognizer.FindFeatures(config, null);
+			File.Delete(config);
+			List<int> starts = new List<int>();
+			PrintPageEventHandler pageStart = (sender, e) => starts.Add(Field(recognizer, "m_NextFeatureToPrint"));
+			Common.g_PrintDocument.PrintPage += pageStart;
+			try
+			{
+				// The preview's Print button prints the document that the preview shows.
+				Modal.CloseNext(recognizer.PrintPreview, preview =>
+				{
+					Common.g_PrintDocument.PrintController = new PreviewPrintController();
+					Common.g_PrintDocument.Print();
+				});
+			}
+			finally
+			{
+				Common.g_PrintDocument.PrintPage -= pageStart;
+			}
+
+			Assert.Equal(new[] { 0, 0 }, starts);
+			Assert.Equal(2, Field(recognizer, "m_NextFeatureToPrint"));
+		}
 	}
 }
