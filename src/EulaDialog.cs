@@ -52,6 +52,7 @@ namespace SKUTool
 			// the rest.
 			char[] acRtf = new char[rtfstm.Length+1] ;
 			stmRdr.Read(acRtf,0,(int)rtfstm.Length) ;
+			stmRdr.Close() ;
 			StringBuilder sbRtf = new StringBuilder() ;
 			sbRtf.Append(acRtf) ;
 			EulaDisplay.Rtf = sbRtf.ToString() ;
@@ -189,8 +190,8 @@ namespace SKUTool
 
 
 		/// <summary>
-		/// Handlers are attached just for this Print call and removed after it, so the shared
-		/// document does not keep them or call them again from another print path.
+		/// Handlers are attached just for this Print call and removed after it, even when it throws,
+		/// so the shared document does not keep them or call them again from another print path.
 		/// </summary>
 		public void PrintRichTextContents ()
 		{
@@ -211,18 +212,23 @@ namespace SKUTool
 			printDoc.EndPrint += new 
 				System.Drawing.Printing.PrintEventHandler(printDoc_EndPrint);
 
-			// Start the document printing process.
-			printDoc.Print();
-
-			// Remove the event handler from the BeginPrint event.
-			printDoc.BeginPrint -= new 
-				System.Drawing.Printing.PrintEventHandler(printDoc_BeginPrint);
-			// Remove the event handler from the PrintPage event.
-			printDoc.PrintPage -= new 
-				System.Drawing.Printing.PrintPageEventHandler(printDoc_PrintPage);
-			// Remove the event handler from the EndPrint event.
-			printDoc.EndPrint -= new 
-				System.Drawing.Printing.PrintEventHandler(printDoc_EndPrint);
+			try
+			{
+				// Start the document printing process.
+				printDoc.Print();
+			}
+			finally
+			{
+				// Remove the event handler from the BeginPrint event.
+				printDoc.BeginPrint -= new 
+					System.Drawing.Printing.PrintEventHandler(printDoc_BeginPrint);
+				// Remove the event handler from the PrintPage event.
+				printDoc.PrintPage -= new 
+					System.Drawing.Printing.PrintPageEventHandler(printDoc_PrintPage);
+				// Remove the event handler from the EndPrint event.
+				printDoc.EndPrint -= new 
+					System.Drawing.Printing.PrintEventHandler(printDoc_EndPrint);
+			}
 		}
 
 		private void printDoc_BeginPrint(object sender, PrintEventArgs e)

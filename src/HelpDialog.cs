@@ -33,6 +33,7 @@ namespace SKUTool
             // many characters.
             char [] rtfContents = new char[rtfFileStreamResource.Length+1];
             rtfFileStreamReader.Read(rtfContents,0,(int)rtfFileStreamResource.Length);
+            rtfFileStreamReader.Close();
             StringBuilder rtfString = new StringBuilder();
             rtfString.Append(rtfContents);
             // Runs after InitializeText, so this content replaces the text set there.
@@ -121,8 +122,8 @@ namespace SKUTool
 
         /// <summary>
         /// Prints through the shared Common.g_PrintDocument. The handlers are attached only for
-        /// this call and removed once Print returns, so later print jobs do not call back into this
-        /// dialog.
+        /// this call and removed once Print returns or throws, so later print jobs do not call back
+        /// into this dialog.
         /// </summary>
         public void PrintRichTextContents()
         {
@@ -136,11 +137,16 @@ namespace SKUTool
             printDocument.PrintPage += printPageEventHandler;
             printDocument.EndPrint += endPrintEventHandler;
 
-            printDocument.Print();
-
-            printDocument.BeginPrint -= beginPrintEventHandler;
-            printDocument.PrintPage -= printPageEventHandler;
-            printDocument.EndPrint -= endPrintEventHandler;
+            try
+            {
+                printDocument.Print();
+            }
+            finally
+            {
+                printDocument.BeginPrint -= beginPrintEventHandler;
+                printDocument.PrintPage -= printPageEventHandler;
+                printDocument.EndPrint -= endPrintEventHandler;
+            }
         }
 
         private void printDoc_BeginPrint(object sender, PrintEventArgs e)

@@ -514,9 +514,9 @@ namespace SKUTool
 			PlatformFile.Text = dlg.FileName;
 			lblComment.Text = "";
 			ResultView.Items.Clear();
-			// This must come after the PlatformFile.Text assignment. That assignment raises
-			// TextChanged, which calls SetMenuStates while the old recognizer is still set, so the
-			// explicit call below is what disables Save, Preview and Print for the new file.
+			// The PlatformFile.Text assignment raises TextChanged, which drops the old recognizer,
+			// only when the path changes; reopening the same file drops it here, and the call
+			// below disables Save, Preview and Print.
 			m_Recognizer = null;
 
 			SetMenuStates();
@@ -539,8 +539,10 @@ namespace SKUTool
 			if (!m_Recognizer.FindFeatures(PlatformFile.Text, StatusBar))
 			{
 				// Dropping the recognizer after a failed assessment disables the output commands
-				// until an assessment succeeds.
+				// until an assessment succeeds, and the last file's results are cleared.
 				m_Recognizer = null;
+				lblComment.Text = "";
+				ResultView.Items.Clear();
 				SetMenuStates();
 				return;
 			}
@@ -646,6 +648,7 @@ namespace SKUTool
 		{
 			HelpDialog dlg = new HelpDialog();
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		private void menuHelp_Select(object sender, System.EventArgs e)
@@ -657,6 +660,7 @@ namespace SKUTool
 		{
 			HelpAbout dlg = new HelpAbout();
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		private void menuAbout_Select(object sender, System.EventArgs e)
@@ -697,6 +701,8 @@ namespace SKUTool
 
 		private void PlatformFile_TextChanged(object sender, System.EventArgs e)
 		{
+			// The results belong to the file assessed, not to a path typed since.
+			m_Recognizer = null;
 			SetMenuStates();
 		}
 

@@ -131,6 +131,8 @@ namespace SKUTool
 			{
 				str = null ;
 			}
+			if (rkeyApp != null)
+				rkeyApp.Close () ;
 			if (str == null)
 				return def ;
 			return str ;
@@ -144,6 +146,7 @@ namespace SKUTool
 		{
 			RegistryKey rkeyApp = Registry.CurrentUser.CreateSubKey (m_strKeyPath) ;
 			rkeyApp.SetValue (key, strValue) ;
+			rkeyApp.Close () ;
 		}
 	}
 }

@@ -113,13 +113,14 @@ namespace SKUTool.Tests
 			{
 				form.Show();
 
-				Form help = Modal.CloseNext(() => Field<MenuItem>(form, "menuHelp").PerformClick());
-				Assert.Equal("Help", help.Text);
-				Assert.StartsWith("Using the program", help.Controls["txtHelp"].Text);
+				string help = null, about = null;
+				Modal.CloseNext(() => Field<MenuItem>(form, "menuHelp").PerformClick(),
+					dialog => help = dialog.Text + "|" + dialog.Controls["txtHelp"].Text);
+				Assert.StartsWith("Help|Using the program", help);
 
-				Form about = Modal.CloseNext(() => Field<MenuItem>(form, "menuAbout").PerformClick());
-				Assert.Equal("About", about.Text);
-				Assert.Equal("Version 1.0", about.Controls["lblVersion"].Text);
+				Modal.CloseNext(() => Field<MenuItem>(form, "menuAbout").PerformClick(),
+					dialog => about = dialog.Text + "|" + dialog.Controls["lblVersion"].Text);
+				Assert.Equal("About|Version 1.0", about);
 			}
 		}
 	}
