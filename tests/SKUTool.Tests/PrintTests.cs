@@ -112,6 +112,7 @@ namespace SKUTool.Tests
 				// The preview's Print button prints the document that the preview shows.
 				Modal.CloseNext(recognizer.PrintPreview, preview =>
 				{
+					((System.Windows.Forms.PrintPreviewDialog)preview).PrintPreviewControl.Refresh();
 					Common.g_PrintDocument.PrintController = new PreviewPrintController();
 					Common.g_PrintDocument.Print();
 				});
