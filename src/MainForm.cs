@@ -18,7 +18,7 @@ namespace SKUTool
 		private System.Windows.Forms.ToolBarButton tbOpen;
 		private System.Windows.Forms.ToolBarButton tbSave;
 		private System.Windows.Forms.ToolBarButton tbPrint;
-		private System.Windows.Forms.ToolBarButton tbPreivew;
+		private System.Windows.Forms.ToolBarButton tbPreview;
 		private System.Windows.Forms.ToolBarButton toolBarButton1;
 		private System.Windows.Forms.ToolBarButton tbAssess;
 		private System.Windows.Forms.TextBox PlatformFile;
@@ -105,7 +105,7 @@ namespace SKUTool
 			this.tbOpen = new System.Windows.Forms.ToolBarButton();
 			this.tbSave = new System.Windows.Forms.ToolBarButton();
 			this.tbPrint = new System.Windows.Forms.ToolBarButton();
-			this.tbPreivew = new System.Windows.Forms.ToolBarButton();
+			this.tbPreview = new System.Windows.Forms.ToolBarButton();
 			this.toolBarButton1 = new System.Windows.Forms.ToolBarButton();
 			this.tbAssess = new System.Windows.Forms.ToolBarButton();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -239,7 +239,7 @@ namespace SKUTool
 																					   this.tbOpen,
 																					   this.tbSave,
 																					   this.tbPrint,
-																					   this.tbPreivew,
+																					   this.tbPreview,
 																					   this.toolBarButton1,
 																					   this.tbAssess});
 			this.ToolBar.DropDownArrows = true;
@@ -265,10 +265,10 @@ namespace SKUTool
 			this.tbPrint.ImageIndex = 2;
 			this.tbPrint.Tag = this.menuPrint;
 			// 
-			// tbPreivew
+			// tbPreview
 			// 
-			this.tbPreivew.ImageIndex = 3;
-			this.tbPreivew.Tag = this.menuPreview;
+			this.tbPreview.ImageIndex = 3;
+			this.tbPreview.Tag = this.menuPreview;
 			// 
 			// toolBarButton1
 			// 
@@ -408,7 +408,7 @@ namespace SKUTool
 			tbOpen.Text       = StringConstants_t.tbOpen;
 			tbSave.Text       = StringConstants_t.tbSave;
 			tbPrint.Text      = StringConstants_t.tbPrint;
-			tbPreivew.Text    = StringConstants_t.tbPreview;
+			tbPreview.Text    = StringConstants_t.tbPreview;
 			tbAssess.Text     = StringConstants_t.tbAssess;
 
 			lblProject.Text	  = StringConstants_t.lblProject;
@@ -682,7 +682,7 @@ namespace SKUTool
 			menuPrint.Enabled = resultsAvailable;
 			tbSave.Enabled = resultsAvailable;
 			tbPrint.Enabled = resultsAvailable;
-			tbPreivew.Enabled = resultsAvailable;
+			tbPreview.Enabled = resultsAvailable;
 
 			// Assess only needs a non-empty path. The text box can also be typed into, so the path
 			// need not come from the Open dialog.
