@@ -623,9 +623,7 @@ namespace SKUTool
 			}
 			catch(UnauthorizedAccessException e)
 			{
-				String Caption;
-				Caption = StringConstants_t.AccessErrorCaption;
-				MessageBox.Show(e.Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(e.Message, StringConstants_t.AccessErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 			catch(Exception e)
@@ -807,9 +805,7 @@ namespace SKUTool
 				if(StatusBar != null)
 					StatusBar.Text = e.Message;
 
-				String Caption;
-				Caption = StringConstants_t.FileNotFoundCaption;
-				MessageBox.Show(e.Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(e.Message, StringConstants_t.FileNotFoundCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 			catch(DirectoryNotFoundException e)
@@ -817,9 +813,7 @@ namespace SKUTool
 				if(StatusBar != null)
 					StatusBar.Text = e.Message;
 
-				String Caption;
-				Caption = StringConstants_t.DirectoryNotFoundCaption;
-				MessageBox.Show(e.Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(e.Message, StringConstants_t.DirectoryNotFoundCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 			catch
@@ -834,9 +828,7 @@ namespace SKUTool
 				if(StatusBar != null)
 					StatusBar.Text = StringConstants_t.InvalidCeConfigStatus;
 
-				String Caption;
-				Caption = StringConstants_t.InvalidCeConfigCaption;
-				MessageBox.Show(StringConstants_t.InvalidCeConfigMessage, Caption,
+				MessageBox.Show(StringConstants_t.InvalidCeConfigMessage, StringConstants_t.InvalidCeConfigCaption,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
