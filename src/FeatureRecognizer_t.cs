@@ -785,7 +785,7 @@ namespace SKUTool
 		
 			m_CeConfigFilePath = CeConfigFilePath;
 			
-			// Reinitiaize the list.
+			// Reinitialize the list.
 			
 			m_FeatureList = new Feature_t.List_t();
 
@@ -881,13 +881,9 @@ namespace SKUTool
 			MboxKor(CeConfigDefines, m_FeatureList);
 			MboxCht(CeConfigDefines, m_FeatureList);
 			CharacterAutoCompleteJpn(CeConfigDefines, m_FeatureList);
-			// This runs after every detector, so it sees the complete list. Per the existing note,
-			// Unknown entries become Core, or are removed when Pro or ProPlus features are
-			// present.
 			OptionalCharsetEncodingRegistry(CeConfigDefines, m_FeatureList);
 		
-			// Change the Unknown to Core unless we have Pro's or Pro+ features,
-			// then just delete them.
+			// Change the Unknown to Core unless we have Pro or Pro+ features.
 			
 			m_FeatureList.ChangeUnknownToCoreSku();
 			
